@@ -99,7 +99,7 @@ public static class Scenes
 		first.audio = first.GetComponent<AudioSource>();
 		var second = Enemy("enemy2", 12, 0, "HitLeft").AddComponent<enemy2>();
 		second.BulletSpawn = second.transform;
-		second.Target1 = Place(new GameObject("Target1"), 14, 4);
+		second.Target1 = Place(new GameObject("Target1"), 13, 3);
 		second.Muzzle = flash;
 		second.FireDelay = 0.8f;
 		second.audio = second.GetComponent<AudioSource>();

@@ -484,6 +484,7 @@ namespace UnityEngine
 			Objects.Clear();
 			timers.Clear();
 			animationEvents.Clear();
+			Drawn.Clear();
 			pendingLevel = -1;
 			Application.loadedLevel = index;
 			Application.loadedLevelName = SceneNames[index];
