@@ -76,7 +76,7 @@ public static class Scenes
 		rotate.Aim = Place(new GameObject("AimTarget"), 0, 10).transform;
 		rotate.CamposAngles = Place(new GameObject("Camera"), 0, -3).transform;
 		rotate.CamposAngles.gameObject.AddComponent<Camera>();
-		Place(new GameObject("Look"), 0, 0).transform.position = new Vector3(0, 1.5f, 0);
+		new GameObject("Look").transform.position = new Vector3(0, 1.5f, 0);
 		player.AddComponent<Greande>();
 		player.AddComponent<PlayerMotor>();
 		player.AddComponent<WeaponChange>();

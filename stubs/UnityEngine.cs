@@ -475,7 +475,7 @@ namespace UnityEngine
 		internal static IEnumerable<Component> Components => Objects.SelectMany(o => o.components).ToList();
 		internal static int pendingLevel = -1;
 		internal static List<Action> animationEvents = new List<Action>();
-		static List<(double time, Action action)> timers = new List<(double, Action)>();
+		static readonly List<(double time, Action action)> timers = new List<(double, Action)>();
 		static double now;
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -516,7 +516,7 @@ namespace UnityEngine
 			GUI.clickX = GUI.clickY = null;
 			now += seconds * Time.timeScale;
 			var due = timers.Where(t => t.time <= now + 1e-6).ToList();
-			timers = timers.Except(due).ToList();
+			timers.RemoveAll(t => t.time <= now + 1e-6);
 			due.ForEach(t => t.action());
 			Input.EndFrame();
 			if (pendingLevel >= 0) Load(pendingLevel);
@@ -528,7 +528,9 @@ namespace UnityEngine
 			{
 				if (!b.enabled) continue;
 				if (!b.started) { b.started = true; Call(b, "Start"); }
-				if (message != "Start") { if (message == "OnGUI") GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, Vector3.one); Call(b, message); }
+				if (message == "Start") continue;
+				if (message == "OnGUI") GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, Vector3.one);
+				Call(b, message);
 			}
 		}
 
