@@ -84,6 +84,7 @@ public class MenuTests : Play
 		Assert.Equal(0, GameObject.Find("Panel-Help").transform.localScale.x);
 		Do("send MenuNGUI noQuit");
 		Assert.Equal(1, GameObject.Find("Main-Menu").transform.localScale.x);
+		Assert.True(Get<AudioSource>("MenuNGUI").mute);
 		Do("send MenuNGUI PlayGame", "frames 1");
 		Assert.Equal(1, Application.loadedLevel);
 	}

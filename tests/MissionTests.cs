@@ -44,6 +44,10 @@ public class MissionTests : Play
 		Do("wait 0.3", "frames 1");
 		Assert.Null(GameObject.Find("enemy"));
 		Assert.True(Shows(" 恐怖分子 1/2"));
+		Do("hold Fire1", "key P", "frames 1", "release Fire1", "frames 1");
+		Tap("游戏继续");
+		Do("frames 1");
+		Assert.False(Get<Animator>("Player").GetBool("Shoot"));
 	}
 
 	[Fact]
@@ -189,6 +193,10 @@ public class MissionTests : Play
 		Assert.Single(Regex.Matches(output, "interstitial default shown"));
 		Tap("下一关");
 		Assert.Equal(4, Application.loadedLevel);
+		Start(6);
+		Do(KillBoth);
+		Do("move Player 0 0 -9.5", "frames 2");
+		Assert.Equal(1, PlayerPrefs.GetInt("L5"));
 	}
 
 	[Fact]

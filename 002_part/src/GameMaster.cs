@@ -258,7 +258,7 @@ public class GameMaster : MonoBehaviour {
 		if (killed == totalTargets&&_weapon.CarIsGot) 
 		{
 			isMissionCmplt = true;
-			// Scene names "1" to "3" and build indices 5 and 6 pick the key. LevelSelection_D
+			// Scene names "1" to "3" and build indices 6 and 7 pick the key. LevelSelection_D
 			// unlocks a mission when its key equals 1.
 			if (Application.loadedLevelName == "1") {
 				PlayerPrefs.SetInt ("L2", 1);
@@ -270,10 +270,10 @@ public class GameMaster : MonoBehaviour {
 				PlayerPrefs.SetInt ("L4", 1);
 				Debug.Log("MISSION 4 unlocked");
 			}
-			else if (Application.loadedLevel == 5) {
+			else if (Application.loadedLevel == 6) {
 				PlayerPrefs.SetInt ("L5", 1);
 			}
-			else if (Application.loadedLevel == 6) {
+			else if (Application.loadedLevel == 7) {
 				PlayerPrefs.SetInt ("L6", 1);
 			}
 

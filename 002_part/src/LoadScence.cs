@@ -12,6 +12,6 @@ public class LoadScence : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Invoke finds load by name; renaming it silently breaks this.
-		this.Invoke("load",1.5f);
+		this.Invoke("load",WaitTime);
 	}
 }

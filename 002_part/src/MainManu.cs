@@ -150,11 +150,11 @@ public class MainManu : MonoBehaviour {
 					}
 				if(PlayerPrefs.GetString("MusicOn")=="True")
 				{
-					audio.mute=true;
+					audio.mute=false;
 				}
 				if(PlayerPrefs.GetString("MusicOn")=="False")
 				{
-					audio.mute=false;
+					audio.mute=true;
 				}
 					// Pausing time here is not undone by the cancel button; the scene reload is
 					// what leaves this state.

@@ -177,15 +177,14 @@ public class MenuNGUI : MonoBehaviour {
 	}
 	public void noQuit()
 	{
-		// Mute follows the opposite of the setting here, matching the inverted logic in the other
-		// menu's quit dialog.
+		// Mute follows the setting again as the menu comes back.
 		if(PlayerPrefs.GetString("MusicOn")=="True")
 		{
-			audio.mute=true;
+			audio.mute=false;
 		}
 		if(PlayerPrefs.GetString("MusicOn")=="False")
 		{
-			audio.mute=false;
+			audio.mute=true;
 		}
 		
 		GameObject.Find("Panel-quit").GetComponent<TweenScale>().PlayReverse();

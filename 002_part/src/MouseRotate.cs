@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Turns the player with horizontal input and raises or lowers the aim target with vertical input,
-/// in physics steps.
+/// once a frame.
 /// </summary>
 public class MouseRotate : MonoBehaviour {
 	Animator anim;
@@ -29,15 +29,17 @@ public class MouseRotate : MonoBehaviour {
 		rotationSpeed=2.5f;
 	}
 	
-	// Called once per physics step
-	void FixedUpdate ()
+	// Called once per frame, so each frame's mouse movement counts once; nothing turns while time
+	// is frozen, as under the overlays.
+	void Update ()
 	{
+		if(Time.timeScale==0) return;
 			 //Player Rotate
 		float h=CFInput.GetAxis("Mouse X")*2;
 		transform.Rotate(0,h,0);
 				
 			// Slerp with rotationSpeed*deltaTime eases the camera pivot toward Aim instead of
-			// snapping; 2.5 at a 0.02 s step moves 5% of the way each step.
+			// snapping; 2.5 at a 0.02 s frame moves 5% of the way each frame.
 			CamposAngles.rotation=Quaternion.Slerp(CamposAngles.rotation,  Quaternion.LookRotation(-CamposAngles.position+Aim.position), rotationSpeed* Time.deltaTime);	
 				
 			// Move the Aim Target

@@ -21,18 +21,20 @@ public class PickUps : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		// This runs every frame until destruction, so PlayOneShot is triggered again on each frame
-		// inside the 0.2 s window.
+		// Each flag is cleared once handled, so the sound plays once in the 0.2 s before
+		// destruction.
 		if(isDestroy)
 		{
 				Destroy(this.gameObject,0.2f);
 				Destroy(this.arrow,0.2f);
 			audio.PlayOneShot(pickSound);
+			isDestroy=false;
 		}
 		if(isAmmosDes)
 		{
 			Destroy(gameObject,0.2f);
 			audio.PlayOneShot(pickSound);
+			isAmmosDes=false;
 		}
 	}
 }

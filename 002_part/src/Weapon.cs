@@ -119,7 +119,7 @@ public class Weapon : MonoBehaviour {
 		
 		
 		
-		else if(CFInput.GetButtonUp("Fire1"))
+		else if(!CFInput.GetButton("Fire1"))
 		{
 			anim.SetBool("Shoot",false);	
 		}
@@ -167,7 +167,7 @@ public class Weapon : MonoBehaviour {
 		
 		//***************************Health < 0******************************
 		
-		if(GameObject.Find("GameMaster").GetComponent<GameMaster>().healthR.width<30.70f)
+		if(GameObject.Find("GameMaster").GetComponent<GameMaster>().healthR.width<30.70f&&!anim.GetBool("Death"))
 				{
 						anim.SetBool("Death",true);
 					

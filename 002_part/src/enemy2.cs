@@ -175,6 +175,7 @@ public class enemy2 : MonoBehaviour {
 		if(firing && FireCounter>FireDelay)
 		{
 				LookAtPlayer();
+				fwrd=BulletSpawn.transform.TransformDirection(Vector3.forward);
 				FireCounter=0;
 					
 				if(Sound())
