@@ -169,13 +169,12 @@ public class enemy2 : MonoBehaviour {
 	void FixedUpdate()
 	{
 		FireCounter+=Time.deltaTime;
-			Vector3 fwrd=BulletSpawn.transform.TransformDirection(Vector3.forward);
 		// LookAtPlayer runs before each shot, so the raycast from BulletSpawn points at the
 		// player.
 		if(firing && FireCounter>FireDelay)
 		{
 				LookAtPlayer();
-				fwrd=BulletSpawn.transform.TransformDirection(Vector3.forward);
+				Vector3 fwrd=BulletSpawn.transform.TransformDirection(Vector3.forward);
 				FireCounter=0;
 					
 				if(Sound())
