@@ -1,17 +1,14 @@
-using System;
 using UnityEngine;
 
-[Serializable]
 public class AdmobInterstitial : MonoBehaviour
 {
-    [NonSerialized] private static AdmobInterstitial s_Controller;
-    [NonSerialized] private static AndroidJavaObject jo;
-    [NonSerialized] private static int iTime;
-    public bool bol_;
-    [NonSerialized] public static string InterUnit_Id = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
-    public AdmobInterstitial() => bol_ = true;
+    private static AdmobInterstitial s_Controller;
+    private static AndroidJavaObject jo;
+    private static int iTime;
+    public bool bol_ = true;
+    public static string InterUnit_Id = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
 
-    public virtual void Awake()
+    public void Awake()
     {
         s_Controller = this;
         // Created in Awake so Update can call it; the static field is overwritten by each
@@ -19,7 +16,7 @@ public class AdmobInterstitial : MonoBehaviour
         jo = new AndroidJavaObject("com.example.googleplayplugin.playads");
         jo.Call("playintads", InterUnit_Id);
     }
-    public virtual void Update()
+    public void Update()
     {
         // Polls the plugin every frame; bol_ is cleared before the display call so the ad is shown
         // at most once per component, even if the loaded flag stays true.
