@@ -645,8 +645,7 @@ public class GameMaster : MonoBehaviour {
 				Time.timeScale = 1;
 				// The next mission is assumed to be the next build index; Start gives missions
 				// indices 3 to 7.
-				int level = Application.loadedLevel;
-				Application.LoadLevel(level + 1);
+				Application.LoadLevel(Application.loadedLevel + 1);
 			}
 		}
 			}
