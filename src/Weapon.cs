@@ -193,9 +193,9 @@ public class Weapon : MonoBehaviour {
 
 	//===========Reload Animation false ==============
 	
-	public void ReloadFalse(float func)
+	public void ReloadFalse(float reloaded)
 	{
-		if(func==1.0f)
+		if(reloaded==1.0f)
 		{
 			anim.SetBool("Reload",false);
 		}	
@@ -204,9 +204,9 @@ public class Weapon : MonoBehaviour {
 	
 		//=================For Grenade=================================
 	
-	public void ThrowFalse(float fals)
+	public void ThrowFalse(float thrown)
 	{
-		if(fals==1f)
+		if(thrown==1f)
 		{
 					anim.SetBool("GranadeThrow",false);
 		}

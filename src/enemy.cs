@@ -204,9 +204,9 @@ public class enemy : MonoBehaviour {
 	/// <summary>
 	/// Called from the end of the hit animation; restores firing and the normal 0.8 s delay.
 	/// </summary>
-	public void HitLift(float hitR)
+	public void HitLift(float recovered)
 	{
-		if(hitR==1f)
+		if(recovered==1f)
 		{
 			anim.SetBool("Hit",false);
 		firing=true;

@@ -148,9 +148,9 @@ public class enemy2 : MonoBehaviour {
 	/// <summary>
 	/// Called from the hit animation; resumes firing with the normal delay.
 	/// </summary>
-	public void HitLeft(float hitR)
+	public void HitLeft(float recovered)
 	{
-		if(hitR==1f)
+		if(recovered==1f)
 		{
 			anim.SetBool("Hit",false);
 		firing=true;
